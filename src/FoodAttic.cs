@@ -1,4 +1,5 @@
 using UnityEngine;
+using MyLibrary;
 
 // 猫じゃらし
 public class FoodAttic : MonoBehaviour {

@@ -1479,9 +1479,9 @@ MyMethod.setParrent(ref goTutoArrow, ref goMainArea, "Under");
 	* 購入時の処理
 	* ================================================= */	
 	public void generateProductForBuyFor(int maxProductNo,int haveProductNo,GameObject generateObj,GameObject parrentObj){
-		// Places a single new object only while below the maximum. haveProductNo, as passed in,
-		// picks the slot position.
-		if(maxProductNo > haveProductNo){
+		// Places a single new object while the count is within the maximum, so the last slot is
+		// filled too. haveProductNo, as passed in, picks the slot position.
+		if(maxProductNo >= haveProductNo){
 			goProduct = generateObj;
 			goParrentProductObj = parrentObj;
 			GameObject goProductTmp = MyMethod.setInstantiate(ref goProduct);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using MyLibrary;
 using System.Collections;
 
 // ゲームショップ表示用

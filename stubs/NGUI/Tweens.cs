@@ -1,0 +1,64 @@
+// Stand-in for NGUI's tweens: TweenPosition, TweenScale, TweenRotation (local transform) and TweenAlpha (widget alpha).
+using UnityEngine;
+
+public class TweenPosition : UITweener
+{
+	public Vector3 from;
+	public Vector3 to;
+
+	public Vector3 value { get { return transform.localPosition; } set { transform.localPosition = value; } }
+
+	protected override void OnUpdate(float factor) { value = Vector3.Lerp(from, to, factor); }
+}
+
+public class TweenScale : UITweener
+{
+	public Vector3 from = Vector3.one;
+	public Vector3 to = Vector3.one;
+
+	public Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
+
+	protected override void OnUpdate(float factor) { value = Vector3.Lerp(from, to, factor); }
+}
+
+// from and to are Euler angles; the angles are interpolated, then turned into the rotation.
+public class TweenRotation : UITweener
+{
+	public Vector3 from;
+	public Vector3 to;
+
+	protected override void OnUpdate(float factor)
+	{
+		Vector3 e = Vector3.Lerp(from, to, factor);
+		transform.rotation = Quaternion.Euler(e.x, e.y, e.z);
+	}
+}
+
+// Fades the widget on the same object (else its panel); the value is kept when there is neither.
+public class TweenAlpha : UITweener
+{
+	public float from = 1f;
+	public float to = 1f;
+	float mValue = 1f;
+
+	public float value
+	{
+		get
+		{
+			UIWidget w = GetComponent<UIWidget>();
+			if (w != null) return w.alpha;
+			UIPanel p = GetComponent<UIPanel>();
+			return p != null ? p.alpha : mValue;
+		}
+		set
+		{
+			mValue = value;
+			UIWidget w = GetComponent<UIWidget>();
+			if (w != null) { w.alpha = value; return; }
+			UIPanel p = GetComponent<UIPanel>();
+			if (p != null) p.alpha = value;
+		}
+	}
+
+	protected override void OnUpdate(float factor) { value = Mathf.Lerp(from, to, factor); }
+}
