@@ -15,9 +15,10 @@ public static class ExampleHost
 
 	/// <summary>
 	/// A new run: clean engine, screen size, save file (null: memory only), scene built and loaded,
-	/// one frame. log, when given, gets every log line from the start on.
+	/// one frame. log, when given, gets every log line from the start on; adsPending puts the ad
+	/// service in its pending mode before the scene loads.
 	/// </summary>
-	public static void Start(string prefsFile, int width, int height, Action<string> log = null)
+	public static void Start(string prefsFile, int width, int height, Action<string> log = null, bool adsPending = false)
 	{
 		EngineHost.Reset();
 		if(log != null) {
@@ -27,6 +28,7 @@ public static class ExampleHost
 		Screen.SetResolution(width, height, false);
 		EngineHost.PrefsFile = prefsFile;
 		GameObject root = SceneBuilder.Build();
+		root.transform.FindChild("AdsManager").GetComponent<AdsManager>().bIsPendingMode = adsPending;
 		EngineHost.LoadScene(root);
 		EngineHost.Step();
 	}

@@ -6,7 +6,7 @@ using UnityEngine;
 /// The example: builds and starts the scene, then plays it with commands read from standard input
 /// (tap PATH, wait SECONDS, show PATH, pause, quit), printing the log as it happens and a status
 /// line after each command.
-/// Usage: dotnet run --project example -- [--prefs FILE] [--screen WxH]
+/// Usage: dotnet run --project example -- [--prefs FILE] [--screen WxH] [--pending]
 /// </summary>
 public static class Program
 {
@@ -16,6 +16,7 @@ public static class Program
 	{
 		string prefs = null;
 		int width = 640, height = 1136;
+		bool pending = false;
 		for(int i = 0; i < args.Length; i++) {
 			if(args[i] == "--prefs" && i + 1 < args.Length) {
 				prefs = args[++i];
@@ -25,13 +26,15 @@ public static class Program
 					Console.Error.WriteLine("--screen wants WxH, e.g. 1136x640");
 					return 2;
 				}
+			} else if(args[i] == "--pending") {
+				pending = true;
 			} else {
-				Console.Error.WriteLine("usage: dotnet run --project example -- [--prefs FILE] [--screen WxH]");
+				Console.Error.WriteLine("usage: dotnet run --project example -- [--prefs FILE] [--screen WxH] [--pending]");
 				return 2;
 			}
 		}
 
-		ExampleHost.Start(prefs, width, height, Console.WriteLine);
+		ExampleHost.Start(prefs, width, height, Console.WriteLine, pending);
 		Console.WriteLine(ExampleHost.Status());
 
 		string line;

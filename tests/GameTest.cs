@@ -20,10 +20,10 @@ public abstract class GameTest : IDisposable
 		return "int OpFinish=1\nint Tutorial=" + stage + "\n";
 	}
 
-	protected void Start(string save = "", int width = 640, int height = 1136)
+	protected void Start(string save = "", int width = 640, int height = 1136, bool adsPending = false)
 	{
 		File.WriteAllText(prefs, save);
-		ExampleHost.Start(prefs, width, height);
+		ExampleHost.Start(prefs, width, height, null, adsPending);
 	}
 
 	protected static void Tap(string path)
