@@ -34,31 +34,11 @@ public class TweenRotation : UITweener
 	}
 }
 
-// Fades the widget on the same object (else its panel); the value is kept when there is neither.
+// Fades the widget on the same object.
 public class TweenAlpha : UITweener
 {
 	public float from = 1f;
 	public float to = 1f;
-	float mValue = 1f;
 
-	public float value
-	{
-		get
-		{
-			UIWidget w = GetComponent<UIWidget>();
-			if (w != null) return w.alpha;
-			UIPanel p = GetComponent<UIPanel>();
-			return p != null ? p.alpha : mValue;
-		}
-		set
-		{
-			mValue = value;
-			UIWidget w = GetComponent<UIWidget>();
-			if (w != null) { w.alpha = value; return; }
-			UIPanel p = GetComponent<UIPanel>();
-			if (p != null) p.alpha = value;
-		}
-	}
-
-	protected override void OnUpdate(float factor) { value = Mathf.Lerp(from, to, factor); }
+	protected override void OnUpdate(float factor) { GetComponent<UIWidget>().alpha = Mathf.Lerp(from, to, factor); }
 }

@@ -1,12 +1,7 @@
-// Stand-in for NGUI's UIPanel (alpha), UIScrollView (keeps its drag amount) and UICamera (last touch position).
+// Stand-in for NGUI's UIPanel (nothing drawn), UIScrollView (keeps its drag amount) and UICamera (last touch position).
 using UnityEngine;
 
-public class UIPanel : MonoBehaviour
-{
-	[SerializeField] float mAlpha = 1f;
-
-	public float alpha { get { return mAlpha; } set { mAlpha = value; } }
-}
+public class UIPanel : MonoBehaviour { }
 
 public class UIScrollView : MonoBehaviour
 {

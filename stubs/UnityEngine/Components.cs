@@ -87,9 +87,7 @@ namespace UnityEngine
 					Debug.LogError("Cannot make '" + name + "' a child of itself or of its own child.");
 					return;
 				}
-			if (!(par is null)) par.children.Remove(this);
-			par = newParent;
-			if (!(par is null)) par.children.Add(this);
+			SetParentQuietly(newParent);
 			if (gameObject.live) EngineHost.Sync(gameObject);
 		}
 
