@@ -13,8 +13,6 @@ public class EventDelegate
 	[SerializeField] string mMethodName;
 	[NonSerialized] Callback mCallback;	// only for a callback whose target is not a behaviour (lambda, static)
 
-	public EventDelegate() { }
-
 	public EventDelegate(Callback call)
 	{
 		if (call.Target is MonoBehaviour) mTarget = (MonoBehaviour)call.Target;
@@ -27,9 +25,6 @@ public class EventDelegate
 		mTarget = target;
 		mMethodName = methodName;
 	}
-
-	public MonoBehaviour target { get { return mTarget; } }
-	public string methodName { get { return mMethodName; } }
 
 	// Calls the parameterless method of that name on the target (private and inherited ones too).
 	// A destroyed target does nothing. Returns whether something was called.
@@ -62,12 +57,6 @@ public class EventDelegate
 	{
 		if (call.Target is MonoBehaviour) return Matches((MonoBehaviour)call.Target, call.Method.Name, null);
 		return Matches(null, call.Method.Name, call);
-	}
-
-	public override string ToString()
-	{
-		if ((object)mTarget != null) return (mTarget == null ? "(destroyed)" : mTarget.GetType().Name) + "/" + mMethodName;
-		return mCallback != null ? "(delegate)/" + mMethodName : "(none)";
 	}
 
 	// Adds the callback unless the list already holds it.

@@ -6,9 +6,7 @@ public class TweenPosition : UITweener
 	public Vector3 from;
 	public Vector3 to;
 
-	public Vector3 value { get { return transform.localPosition; } set { transform.localPosition = value; } }
-
-	protected override void OnUpdate(float factor) { value = Vector3.Lerp(from, to, factor); }
+	protected override void OnUpdate(float factor) { transform.localPosition = Vector3.Lerp(from, to, factor); }
 }
 
 public class TweenScale : UITweener
@@ -16,9 +14,7 @@ public class TweenScale : UITweener
 	public Vector3 from = Vector3.one;
 	public Vector3 to = Vector3.one;
 
-	public Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
-
-	protected override void OnUpdate(float factor) { value = Vector3.Lerp(from, to, factor); }
+	protected override void OnUpdate(float factor) { transform.localScale = Vector3.Lerp(from, to, factor); }
 }
 
 // from and to are Euler angles; the angles are interpolated, then turned into the rotation.

@@ -5,12 +5,10 @@ public class UISpriteAnimation : MonoBehaviour
 {
 	[SerializeField] int mFPS = 30;
 	[SerializeField] string mPrefix = "";
-	[SerializeField] bool mLoop = true;
 	bool mActive = true;
 
 	public int framesPerSecond { get { return mFPS; } set { mFPS = value; } }
 	public string namePrefix { get { return mPrefix; } set { mPrefix = value ?? ""; } }
-	public bool loop { get { return mLoop; } set { mLoop = value; } }
 	public bool isPlaying { get { return mActive; } }
 
 	public void Play() { mActive = true; }

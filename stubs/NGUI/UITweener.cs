@@ -14,11 +14,10 @@ public abstract class UITweener : MonoBehaviour
 
 	float mFactor;				// 0 = from, 1 = to
 	float mDirection = 1f;		// +1 towards "to", -1 back (PingPong flips it)
-	bool mForward = true;		// the direction Play was last asked for
 	bool mStarted;
 	float mStartTime;
 
-	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
+	public float tweenFactor { get { return mFactor; } }
 
 	// The subclass puts the value for this factor on its object.
 	protected abstract void OnUpdate(float factor);
@@ -65,24 +64,21 @@ public abstract class UITweener : MonoBehaviour
 		OnUpdate(mFactor);
 	}
 
-	public void Play() { Play(true); }
-	public void PlayForward() { Play(true); }
-	public void PlayReverse() { Play(false); }
-
-	// Keeps the factor where it is and plays towards "to" (forward) or "from".
-	public void Play(bool forward)
+	// Keeps the factor where it is and plays towards "to".
+	public void Play()
 	{
-		mForward = forward;
-		mDirection = forward ? 1f : -1f;
+		mDirection = 1f;
 		enabled = true;
 	}
 
-	// Back to the start of the played direction (and applied), the delay counted again.
+	public void PlayForward() { Play(); }
+
+	// Back to "from" (and applied), the delay counted again.
 	public void ResetToBeginning()
 	{
 		mStarted = false;
-		mDirection = mForward ? 1f : -1f;
-		mFactor = mForward ? 0f : 1f;
+		mDirection = 1f;
+		mFactor = 0f;
 		OnUpdate(mFactor);
 	}
 }

@@ -11,8 +11,6 @@ public class UIWidget : MonoBehaviour
 	public int depth { get { return mDepth; } set { mDepth = value; } }
 	public Color color { get { return mColor; } set { mColor = value; } }
 	public float alpha { get { return mColor.a; } set { mColor.a = value; } }
-	public int width { get { return mWidth; } set { mWidth = value; } }
-	public int height { get { return mHeight; } set { mHeight = value; } }
 
 	public void SetDimensions(int w, int h)
 	{

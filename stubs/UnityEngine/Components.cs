@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: Component, Behaviour, MonoBehaviour, Transform and the built-in components.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -11,21 +10,11 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
-		public bool CompareTag(string tag) { return owner.tag == tag; }
 
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
-		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-		public T GetComponentInChildren<T>(bool includeInactive = false) { return owner.GetComponentInChildren<T>(includeInactive); }
 
-		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
 		public void BroadcastMessage(string methodName) { owner.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object parameter) { owner.BroadcastMessage(methodName, parameter); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { owner.BroadcastMessage(methodName, parameter, options); }
 	}
 
 	public class Behaviour : Component
@@ -50,18 +39,11 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public static void print(object message) { Debug.Log(message); }
-
 		public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time); }
-		public void CancelInvoke() { EngineHost.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { EngineHost.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return EngineHost.IsInvoking(this, methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartRoutine(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName) { return EngineHost.StartRoutineByName(this, methodName, false, null); }
 		public Coroutine StartCoroutine(string methodName, object value) { return EngineHost.StartRoutineByName(this, methodName, true, value); }
-		public void StopCoroutine(string methodName) { EngineHost.StopRoutines(this, methodName); }
-		public void StopAllCoroutines() { EngineHost.StopRoutines(this, null); }
 	}
 
 	/// <summary>Local values only: there is no world space here.</summary>
@@ -73,7 +55,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get; set; }
 		public Vector3 localScale { get; set; } = Vector3.one;
 		public Quaternion rotation { get; set; } = Quaternion.identity;
-		public Quaternion localRotation { get { return rotation; } set { rotation = value; } }
 
 		public Transform parent { get { return par; } set { SetParent(value); } }
 
@@ -90,8 +71,6 @@ namespace UnityEngine
 			SetParentQuietly(newParent);
 			if (gameObject.live) EngineHost.Sync(gameObject);
 		}
-
-		public void SetParent(Transform newParent, bool worldPositionStays) { SetParent(newParent); }
 
 		/// <summary>Used by Instantiate and Destroy: no lifecycle calls.</summary>
 		internal void SetParentQuietly(Transform newParent)
@@ -135,7 +114,6 @@ namespace UnityEngine
 	public class ParticleSystem : Behaviour
 	{
 		public bool loop = true;
-		public bool playOnAwake = true;
 		public float duration = 5f;
 		bool playing;
 		float playedTime;
@@ -144,7 +122,7 @@ namespace UnityEngine
 		public void Play() { playing = true; playedTime = 0; }
 		public void Stop() { playing = false; }
 
-		void OnEnable() { if (playOnAwake) Play(); }
+		void OnEnable() { Play(); }
 		void OnDisable() { playing = false; }
 
 		void Update()
@@ -182,7 +160,6 @@ namespace UnityEngine
 		}
 
 		public void Stop() { playing = false; }
-		public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; }
 
 		void Update()

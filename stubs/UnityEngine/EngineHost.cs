@@ -63,7 +63,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Forgets every object, prefab, pref, log handler and error; time 0; default screen; Random seeded 0.</summary>
+		/// <summary>Forgets every object, prefab, pref, log handler and error; time 0; Random seeded 0.</summary>
 		public static void Reset()
 		{
 			foreach (GameObject go in live)
@@ -87,7 +87,6 @@ namespace UnityEngine
 			FrameDelta = 1f / 30f;
 			OnLog = null;
 			Errors.Clear();
-			Screen.SetResolution(640, 1136, false);
 			Random.InitState(0);
 		}
 
@@ -453,19 +452,6 @@ namespace UnityEngine
 			invokes.Add(new Pending { owner = owner, methodName = methodName, due = clock + delay });
 		}
 
-		internal static void CancelInvoke(MonoBehaviour owner, string methodName)
-		{
-			foreach (Pending p in invokes)
-				if (ReferenceEquals(p.owner, owner) && (methodName == null || p.methodName == methodName)) p.done = true;
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string methodName)
-		{
-			foreach (Pending p in invokes)
-				if (!p.done && ReferenceEquals(p.owner, owner) && p.methodName == methodName) return true;
-			return false;
-		}
-
 		// ---- coroutines ----
 
 		/// <summary>Runs the routine at once up to its first yield; the rest runs in later frames.</summary>
@@ -495,12 +481,6 @@ namespace UnityEngine
 			return StartRoutine(owner, (IEnumerator)m.Invoke(owner, args), methodName);
 		}
 
-		internal static void StopRoutines(MonoBehaviour owner, string methodName)
-		{
-			foreach (Coroutine r in routines)
-				if (ReferenceEquals(r.owner, owner) && (methodName == null || r.methodName == methodName)) r.done = true;
-		}
-
 		/// <summary>Steps the routine to its next wait: null = next frame, WaitForSeconds, a Coroutine, or a nested IEnumerator.</summary>
 		static void Advance(Coroutine r)
 		{
@@ -519,7 +499,7 @@ namespace UnityEngine
 					r.done = true;
 					break;
 				}
-				if (r.done) break;	// stopped from inside
+				if (r.done) break;	// its object went inactive meanwhile
 				if (!more)
 				{
 					r.stack.Pop();

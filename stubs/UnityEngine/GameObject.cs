@@ -30,9 +30,7 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return trans; } }
-		public GameObject gameObject { get { return this; } }
 		public string tag { get { return objTag; } set { objTag = value; } }
-		public bool CompareTag(string tag) { return objTag == tag; }
 		public bool activeSelf { get { return active; } }
 
 		public bool activeInHierarchy
@@ -54,33 +52,12 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components)
-				if (type.IsInstanceOfType(c)) return c;
-			return null;
-		}
-
 		public T[] GetComponents<T>()
 		{
 			List<T> found = new List<T>();
 			foreach (Component c in components)
 				if (c is T t) found.Add(t);
 			return found.ToArray();
-		}
-
-		/// <summary>This object or its descendants, pre-order; inactive ones only when asked.</summary>
-		public T GetComponentInChildren<T>(bool includeInactive = false)
-		{
-			if (!includeInactive && !activeInHierarchy) return default(T);
-			T mine = GetComponent<T>();
-			if (mine != null) return mine;
-			foreach (Transform child in trans.children)
-			{
-				T found = child.gameObject.GetComponentInChildren<T>(includeInactive);
-				if (found != null) return found;
-			}
-			return default(T);
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -97,8 +74,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value) { EngineHost.Send(this, methodName, true, value, SendMessageOptions.RequireReceiver, false); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { EngineHost.Send(this, methodName, true, value, options, false); }
 		public void BroadcastMessage(string methodName) { EngineHost.Send(this, methodName, false, null, SendMessageOptions.RequireReceiver, true); }
-		public void BroadcastMessage(string methodName, object parameter) { EngineHost.Send(this, methodName, true, parameter, SendMessageOptions.RequireReceiver, true); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { EngineHost.Send(this, methodName, true, parameter, options, true); }
 
 		/// <summary>The first live, active object of that name, in creation order.</summary>
 		public static GameObject Find(string name)

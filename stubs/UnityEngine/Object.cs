@@ -16,8 +16,6 @@ namespace UnityEngine
 
 		public int GetInstanceID() { return id; }
 
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
-
 		/// <summary>A live copy of a GameObject tree (or of a component's tree); see Cloner.</summary>
 		public static Object Instantiate(Object original)
 		{
@@ -28,8 +26,6 @@ namespace UnityEngine
 			copy.name = original.name + "(Clone)";
 			return copy;
 		}
-
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
 		/// <summary>Takes effect at the end of the frame.</summary>
 		public static void Destroy(Object obj) { EngineHost.MarkDestroy(obj); }
@@ -72,12 +68,6 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class HideInInspector : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute
-	{
-		public RequireComponent(Type type) { }
-	}
 
 	public class YieldInstruction { }
 

@@ -36,8 +36,6 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
-		public static void DeleteAll() { values.Clear(); }
 
 		/// <summary>Writes EngineHost.PrefsFile; with no file named it keeps memory only.</summary>
 		public static void Save()

@@ -12,11 +12,8 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { EngineHost.Log(Text(message), ""); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { EngineHost.Log(Text(message), "WARNING: "); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { EngineHost.Log(Text(message), "ERROR: "); }
-		public static void LogError(object message, Object context) { LogError(message); }
 
 		static string Text(object message) { return message == null ? "Null" : message.ToString(); }
 	}
@@ -35,7 +32,6 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static bool isPlaying { get { return EngineHost.SceneLoaded; } }
 		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
 	}
 
@@ -43,7 +39,6 @@ namespace UnityEngine
 	public static class Resources
 	{
 		public static Object Load(string path) { return EngineHost.FindPrefab(path); }
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 		public static void UnloadUnusedAssets() { }
 	}
 }
