@@ -110,8 +110,8 @@ public class Exit : MonoBehaviour {
 		twpMob.from = goTmp.transform.localPosition;
 		twpMob.style = UITweener.Style.Once;
 		twpMob.duration = 1.0f;
-		// 表示するネコが最大表示ネコ数を超えていた場合
-		if(GameSettingMng.iDisplayMobNo > GameSettingMng.iDisplayMaxMobNo) {
+		// 表示するネコが最大表示ネコ数に達していた場合
+		if(GameSettingMng.iDisplayMobNo >= GameSettingMng.iDisplayMaxMobNo) {
 			goTmp.tag = "TapMob";
 			float fw1 = UnityEngine.Random.Range(-600, 600);
 			twpMob.to = new Vector3(fw1, -100.0f, 0.0f);

@@ -127,7 +127,7 @@ public class Food : MonoBehaviour {
 	}
 	/* 猫じゃらしの削除判定メソッド */
 	private void judgmentDestroyMob() {
-		if(GameSettingMng.iDisplayMobNo > GameSettingMng.iDisplayMaxMobNo) {
+		if(GameSettingMng.iDisplayMobNo >= GameSettingMng.iDisplayMaxMobNo) {
 			if(this.gameObject.transform.localPosition.y < DestroyYpos 
 			   || this.gameObject.transform.localPosition.x < DestroyXposL
 			   || this.gameObject.transform.localPosition.x > DestroyXposR) {

@@ -163,7 +163,7 @@ public class Monster : MonoBehaviour
 		timevalue += Time.deltaTime;
 		// Before tutorial stage 8 destryObj does nothing, so this check repeats every frame after
 		// the timeout.
-		if (timevalue > GameSettingMng.fActiveMonstarTime && !destroySelfFlg) {
+		if (timevalue > GameSettingMng.fActiveMonstarTime && !destroySelfFlg && !destroyUserFlg) {
 			destryObj ();
 		}
 	}
@@ -335,6 +335,10 @@ public class Monster : MonoBehaviour
 
 	public void destryTapObj ()
 	{
+		// Already being removed (by a tap or by the time-out): no second kill or removal.
+		if (destroyUserFlg || destroySelfFlg) {
+			return;
+		}
 		//I-03i
 		SoundManager.Instance.PlaySE (0);
 		//SEを再生する

@@ -64,6 +64,7 @@ public class PopUpStory01 : PopUpStory
 			changeText ( "わ…私が…ですか…？" );		        
 			break;
 		case 5 :
+			changeTextName ("Urara" );
 			changeLeftChar ( true , true , "Chara_urara_ikari" );
 			changeRightChar ( false , true   , "Chara_noroko_toboke" );
 			changeText ( "何？\n文句でもあるの？" );

@@ -158,7 +158,7 @@ public class PopUpStory06 : PopUpStory
 			jump ("Urara");
 			changeTextName ("Urara");
 			changeLeftChar (true, true, "Chara_urara_ikari");
-			changeRightChar (false, true, "Chara_noroko_bikuri");
+			changeRightChar (false, true, "Chara_noroko_bikkuri");
 			changeText ("子供か！\nそんなの慣れよ慣れ！\n気合入れて行って来なさい！");
 
 			break;

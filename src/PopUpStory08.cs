@@ -235,9 +235,7 @@ public class PopUpStory08 : PopUpStory
 			jump ("Urara");
 
 			changeTextName ("Urara");
-			// This sprite name differs from the "doya" key used in case 20, so the two cases may
-			// load different sprites.
-			changeLeftChar (true, true, "Chara_urara_diya");
+			changeLeftChar (true, true, "Chara_urara_doya");
 			changeRightChar (false, true, "Chara_noroko_me");
 			changeText ("よし！\n取りあえず撮り下ろした新作を");
 

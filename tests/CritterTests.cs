@@ -16,20 +16,20 @@ public class CritterTests : GameTest
 		Wait(4);
 		Assert.Empty(Critters("Untagged"));
 
-		// income 0: one every 3 s from the start, cap 5, and the count goes past the cap once
+		// income 0: one every 3 s from the start, cap 5
 		Start(AtStage(3));
 		Assert.Single(Critters("Untagged"));
-		Wait(15.5f);
-		Assert.Equal(6, Critters("Untagged").Length);
-		Assert.Equal(6, GameSettingMng.iDisplayMobNo);
+		Wait(12.5f);
+		Assert.Equal(5, Critters("Untagged").Length);
+		Assert.Equal(5, GameSettingMng.iDisplayMobNo);
 		Assert.Empty(Critters("TapMob"));
 
 		Wait(3);
 		Assert.Single(Critters("TapMob"));
 		Wait(1.6f);
 		Assert.Empty(Critters("TapMob"));
-		Assert.Equal(6, Critters("Untagged").Length);
-		Assert.Equal(6, GameSettingMng.iDisplayMobNo);
+		Assert.Equal(5, Critters("Untagged").Length);
+		Assert.Equal(5, GameSettingMng.iDisplayMobNo);
 	}
 
 	[Fact]

@@ -57,16 +57,38 @@ public class MonsterTests : GameTest
 	[Fact]
 	public void TimeOutSavesItsTotalWithTheLetterRule()
 	{
-		// totals of about 5 %: under 9 digits, 9 digits, 13 digits
-		var cases = new (string count, string saved)[] { ("1000000", null), ("3000000000", "1O"), ("30000000000000", "1C") };
+		// five bites of 1 to 5 % (the level is drawn): totals under 9 digits, of 9 digits, of 13 digits
+		var cases = new (string count, int kept, string letter)[] { ("1000000", 9, "D"), ("3000000000", 1, "O"), ("30000000000000", 1, "C") };
 		foreach(var c in cases) {
 			Start(AtStage(8) + "string GenerateMobNo=" + c.count + "\n");
 			Wait(60.1f);
 			Assert.False(GameSettingMng.bActMonstar);
 			Wait(1.5f);
 			Assert.Null(Monster());
-			Assert.Equal(c.saved ?? GameSettingMng.uEatedMobNo + "D", PlayerPrefs.GetString("ReduceTotalmob00"));
+			string eaten = GameSettingMng.uEatedMobNo.ToString();
+			Assert.Equal(eaten.Substring(0, Math.Min(c.kept, eaten.Length)) + c.letter, PlayerPrefs.GetString("ReduceTotalmob00"));
 		}
+	}
+
+	[Fact]
+	public void RemovalIsNotStartedTwice()
+	{
+		// a tap just before the time-out
+		Start(AtStage(8) + "string GenerateMobNo=1000000\n");
+		Wait(59.5f);
+		Tap("Alice");
+		Wait(2);
+		Assert.Null(Monster());
+		Assert.Equal("GEKITAI", PlayerPrefs.GetString("ReduceTotalmob00"));
+		Assert.False(PlayerPrefs.HasKey("ReduceTotalmob01"));
+
+		// a second tap while it fades
+		Start(AtStage(8));
+		Wait(30.1f);
+		Tap("Alice");
+		Wait(0.5f);
+		Tap("Alice");
+		Assert.Equal(1UL, GameSettingMng.uMonstarDestroyNo);
 	}
 
 	// The four saved entries of a history (texts, or levels)

@@ -57,6 +57,20 @@ public class StoryTests : GameTest
 	}
 
 	[Fact]
+	public void StoryFacesUseTheNamesOfTheOtherScenes()
+	{
+		var cases = new (string nn, int taps, string face, string sprite)[] {
+			("06", 11, "Char/Noroko/Face", "Chara_noroko_bikkuri"), ("08", 19, "Char/Urara/Face", "Chara_urara_doya") };
+		foreach(var c in cases) {
+			Start(AtStage(8));
+			Manager().setStory("Product" + c.nn);
+			Wait(1.5f);
+			Play(c.taps);
+			Assert.Equal(c.sprite, Get<UISprite>("PopUpStory" + c.nn + "(Clone)/" + c.face).spriteName);
+		}
+	}
+
+	[Fact]
 	public void OpeningEndSetsOpFinishAndOpensTutorial01()
 	{
 		Start();
