@@ -779,7 +779,7 @@ MyMethod.setParrent(ref goTutoArrow, ref goMainArea, "Under");
 			//ボーナスタイム開始
 			this.bonusTimeStart();
 
-			SoundManager.Instance.PlayBGM(0);
+			SoundManager.Instance.PlayBGM(SoundManager.GameBGM.BEH);
 		}else if(PlayerPrefs.GetInt("PreBonusFlg") == 1){	//回収漏れフラグとり
 			fBonusStartTime = fBonusInitTime;
 
@@ -789,7 +789,7 @@ MyMethod.setParrent(ref goTutoArrow, ref goMainArea, "Under");
 			//ボーナスタイム開始
 			this.bonusTimeStart();
 
-			SoundManager.Instance.PlayBGM(0);
+			SoundManager.Instance.PlayBGM(SoundManager.GameBGM.BEH);
 
 		}else{	//PlayerPrefsが0なら普通
 			GameSettingMng.bBonusFlg = false;
@@ -798,7 +798,7 @@ MyMethod.setParrent(ref goTutoArrow, ref goMainArea, "Under");
 			//回収事前フラグのクリア
 			this.gameObject.GetComponent<GameDataMng>().setPreBonusFlg(false);
 
-			SoundManager.Instance.PlayBGM(0);
+			SoundManager.Instance.PlayBGM(SoundManager.GameBGM.BEH);
 		}
 	}
 

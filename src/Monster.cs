@@ -147,7 +147,7 @@ public class Monster : MonoBehaviour
 	void Start ()
 	{
 		if (!GameStatusMng.bStoryActiveFlg) {
-			SoundManager.Instance.PlayBGM (1);
+			SoundManager.Instance.PlayBGM (SoundManager.GameBGM.MONSTER);
 		}
 	}
 
@@ -540,7 +540,7 @@ public class Monster : MonoBehaviour
 
 		if (!GameStatusMng.bStoryActiveFlg) {
 			SoundManager.Instance.PlaySE (2);
-			SoundManager.Instance.PlayBGM (0);
+			SoundManager.Instance.PlayBGM (SoundManager.GameBGM.BEH);
 		}
 
 		Destroy (this.gameObject);

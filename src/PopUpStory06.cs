@@ -25,7 +25,7 @@ public class PopUpStory06 : PopUpStory
 		AdsManager.instance.ctrlShowIcon (1, false);
 
 		//　BGM開始
-		SoundManager.Instance.PlayBGM (2);
+		SoundManager.Instance.PlayBGM (SoundManager.GameBGM.STORY);
 
 		goStoryText.SetActive (true);
 

@@ -22,7 +22,7 @@ public class PopUpStory07 : PopUpStory
 		AdsManager.instance.ctrlShowIcon (1, false);
 
 		//　BGM開始
-		SoundManager.Instance.PlayBGM (2);
+		SoundManager.Instance.PlayBGM (SoundManager.GameBGM.STORY);
 
 		goStoryText.SetActive (true);
 

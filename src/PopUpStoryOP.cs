@@ -179,7 +179,7 @@ public class PopUpStoryOP : PopUpStory
 
 			// The music switches from the opening track (4) to the dialogue track (2) when the
 			// characters first appear.
-			SoundManager.Instance.PlayBGM (2);
+			SoundManager.Instance.PlayBGM (SoundManager.GameBGM.STORY);
 
 			goCharNameTextBox.SetActive (true);
 			goCharNameText.SetActive (true);
