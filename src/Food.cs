@@ -115,7 +115,7 @@ public class Food : MonoBehaviour {
 	
 	/* beginnningPhaseフラグがエラー詰まりしないように */
 	public void removeTest() {
-		bool bResult = EventDelegate.Remove(twpObj.onFinished, this.foodMove);
+		EventDelegate.Remove(twpObj.onFinished, this.foodMove);
 	}
 	
 	/* スポーン時のスケーリング */

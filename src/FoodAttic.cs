@@ -91,6 +91,6 @@ public class FoodAttic : MonoBehaviour {
 	
 	/* beginnningPhaseフラグがエラー詰まりしないように */
 	public void removeTest() {
-		bool bResult = EventDelegate.Remove(twpObj.onFinished, this.foodMove);
+		EventDelegate.Remove(twpObj.onFinished, this.foodMove);
 	}
 }

@@ -18,8 +18,7 @@ public class GameShop : MonoBehaviour {
 		// popup; only the first name is used.
 		if(!rendaFlg) {
 			rendaFlg = true;
-			string strtmp = itemName[0];
-			StartCoroutine("waitForPopUpItem", strtmp);
+			StartCoroutine("waitForPopUpItem", itemName[0]);
 		}
 
 	}

@@ -307,9 +307,9 @@ public class Monster : MonoBehaviour
 			// Until the first enemy is recorded, a fixed "-3" is shown and no counter changes.
 			lblDamageLabel.text = "-3";
 		}else{
-			// For example, 1000 mobs at 0.05 gives 50. The float cast rounds counts above
-			// 16,777,216 before the floor is taken.
-			double reducebiko = System.Math.Floor((float)GameSettingMng.uGenerateMobNo  * GameSettingMng.fReducePer);
+			// For example, 1000 mobs at 0.05 gives 50. The product is a float, so counts above
+			// 16,777,216 are rounded before the floor is taken.
+			double reducebiko = System.Math.Floor(GameSettingMng.uGenerateMobNo  * GameSettingMng.fReducePer);
 
 			GameSettingMng.uGenerateMobNo -= (ulong)reducebiko;
 

@@ -14,8 +14,7 @@ public class NumbersSprite : MonoBehaviour
 	{
 
 		// 桁数を取得する
-		string s = score;
-		int length = s.Length;
+		int length = score.Length;
 		// 画像をコピーする
 		GameObject baseObject = this.transform.GetChild(0).gameObject;
 		// コピー元画像のスケールとポジションを取得する
@@ -29,7 +28,7 @@ public class NumbersSprite : MonoBehaviour
 			// 数値を一桁ずつ切り出す
 			int reverseIndex = (length - 1 - i);
 			// Child i shows the i-th character counted from the right.
-			string n = s.Substring(reverseIndex, 1);
+			string n = score.Substring(reverseIndex, 1);
 
 			if (this.transform.GetChildCount() <= i)
 			{

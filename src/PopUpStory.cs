@@ -58,7 +58,7 @@ public class PopUpStory : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        goUIRoot = GameObject.Find("UI Root") as GameObject;
+        goUIRoot = GameObject.Find("UI Root");
         gpMng = goUIRoot.GetComponent<GamePlayMng>();
     }
     /// <summary>
@@ -108,10 +108,10 @@ public class PopUpStory : MonoBehaviour
 	/// </summary>
 	protected void initObj()
 	{
-		goUIRoot = GameObject.Find ("UI Root") as GameObject;
+		goUIRoot = GameObject.Find ("UI Root");
 		gpMng = goUIRoot.GetComponent<GamePlayMng>();
 
-        goUi = GameObject.Find("UI") as GameObject;
+        goUi = GameObject.Find("UI");
 		goTapBtn = gameObject.transform.FindChild ("TapBtn").gameObject;
 		bcTapBtn = goTapBtn.GetComponent<BoxCollider> ();
 		twsTapBtn = goTapBtn.GetComponent<TweenScale> ();

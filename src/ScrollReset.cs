@@ -8,7 +8,6 @@ public class ScrollReset : MonoBehaviour {
 
 	void Awake(){
 		
-		UIPanel pn = gameObject.GetComponent<UIPanel> ();
 		sv = gameObject.GetComponent<UIScrollView> ();
 
 	}
