@@ -169,16 +169,16 @@ public static class ExampleHost
 	}
 
 	// Whole seconds of bonus left: GamePlayMng's own countdown (its GameSettingMng copy is a
-	// frame late, and holds minutes in iBonusRemainSeconds and seconds in iBonusRemainMinutes)
+	// frame late)
 	static int BonusRemain()
 	{
 		GameObject uiRoot = GameObject.Find("UI Root");
 		GamePlayMng gpMng = uiRoot != null ? uiRoot.GetComponent<GamePlayMng>() : null;
-		FieldInfo f = typeof(GamePlayMng).GetField("fBonusStartTime", BindingFlags.Instance | BindingFlags.NonPublic);
+		FieldInfo f = typeof(GamePlayMng).GetField("fBonusRemainTime", BindingFlags.Instance | BindingFlags.NonPublic);
 		if(gpMng != null && f != null) {
 			return (int)Math.Ceiling((float)f.GetValue(gpMng));
 		}
-		return GameSettingMng.iBonusRemainSeconds * 60 + GameSettingMng.iBonusRemainMinutes;
+		return GameSettingMng.iBonusRemainMinutes * 60 + GameSettingMng.iBonusRemainSeconds;
 	}
 
 	/// <summary>Names of the open pop-ups under "UI": stories, tutorials, the shop, the review reward.</summary>

@@ -20,7 +20,7 @@ public class Exit : MonoBehaviour {
 	private UILabel uilAddMobNo;
 	private TweenAlpha twaAddMobNo;
 	private TweenPosition twpAddMobNo;
-	private Vector3 v3setLabeScale;		// label's scale
+	private Vector3 v3setLabelScale;		// label's scale
 	private float ftwsDuration = 0.05f;	// exit scaling time
 	private GameObject goTmp;			// temporary
 	private UISprite uisExit;			// Exit's sprite
@@ -288,8 +288,8 @@ public class Exit : MonoBehaviour {
 	private IEnumerator waitForAddTapMob() {
 		GameObject goTmpLabel = MyMethod.setInstantiate(ref goAddMobNo);
 		GameObject goTmpThis = this.gameObject;
-		// The label is parented to this toy at v3setLabeScale, which changeExit sets to 1,1,1.
-		MyMethod.setParrent(ref goTmpLabel, ref goTmpThis, v3setLabeScale, Vector3.zero, "Under");
+		// The label is parented to this toy at v3setLabelScale, which changeExit sets to 1,1,1.
+		MyMethod.setParrent(ref goTmpLabel, ref goTmpThis, v3setLabelScale, Vector3.zero, "Under");
 		goTmpLabel.GetComponent<UILabel>().text = "+" + Label.WithComma(GameSettingMng.uAddTapMob);
 		
 		/* 1.5秒後消滅 */
@@ -319,7 +319,7 @@ public class Exit : MonoBehaviour {
 		// pulse.
 		this.gameObject.transform.localScale = new Vector3 (1f, 1f, 1f);
 		twsFromTo (1f, 1f, 1.2f, 1.2f);
-		v3setLabeScale = new Vector3 (1f, 1f, 1f);
+		v3setLabelScale = new Vector3 (1f, 1f, 1f);
 		switch (LvNo) {
 		case 0:
 			uisExit.spriteName = "exit00";

@@ -42,9 +42,9 @@ public class GamePlayMng : MonoBehaviour {
 	private ulong uDamageNo;
 
 	//ボーナスタイム
-	private float fBonusStartTime;	//ボーナスタイム残時間
+	private float fBonusRemainTime;	//ボーナスタイム残時間
 	/// <summary>
-	/// A bonus period lasts 180 seconds. fBonusStartTime equal to this value is how the code tells
+	/// A bonus period lasts 180 seconds. fBonusRemainTime equal to this value is how the code tells
 	/// that a bonus has not started counting down yet.
 	/// </summary>
 	private float fBonusInitTime = 180f;	//ボーナスタイム初期値	
@@ -130,33 +130,33 @@ public class GamePlayMng : MonoBehaviour {
 	public void tutorialBuyBtnChange(){
 		// Each product parent is expected to have a "BtnBuy" child, and goParrentProductObjs must
 		// hold at least 10 entries.
-		GameObject goPrdoct01Btn = goParrentProductObjs[0].transform.FindChild("BtnBuy").gameObject;
-		GameObject goPrdoct02Btn = goParrentProductObjs[1].transform.FindChild("BtnBuy").gameObject;
-		GameObject goPrdoct03Btn = goParrentProductObjs[2].transform.FindChild("BtnBuy").gameObject;
-		GameObject goPrdoct04Btn = goParrentProductObjs[3].transform.FindChild("BtnBuy").gameObject;
-		GameObject goPrdoct05Btn = goParrentProductObjs[4].transform.FindChild("BtnBuy").gameObject;
-		GameObject goPrdoct06Btn = goParrentProductObjs[5].transform.FindChild("BtnBuy").gameObject;
-		GameObject goPrdoct07Btn = goParrentProductObjs[6].transform.FindChild("BtnBuy").gameObject;
-		GameObject goPrdoct08Btn = goParrentProductObjs[7].transform.FindChild("BtnBuy").gameObject;
-		GameObject goPrdoct09Btn = goParrentProductObjs[8].transform.FindChild("BtnBuy").gameObject;
-		GameObject goPrdoct10Btn = goParrentProductObjs[9].transform.FindChild("BtnBuy").gameObject;
+		GameObject goProduct01Btn = goParrentProductObjs[0].transform.FindChild("BtnBuy").gameObject;
+		GameObject goProduct02Btn = goParrentProductObjs[1].transform.FindChild("BtnBuy").gameObject;
+		GameObject goProduct03Btn = goParrentProductObjs[2].transform.FindChild("BtnBuy").gameObject;
+		GameObject goProduct04Btn = goParrentProductObjs[3].transform.FindChild("BtnBuy").gameObject;
+		GameObject goProduct05Btn = goParrentProductObjs[4].transform.FindChild("BtnBuy").gameObject;
+		GameObject goProduct06Btn = goParrentProductObjs[5].transform.FindChild("BtnBuy").gameObject;
+		GameObject goProduct07Btn = goParrentProductObjs[6].transform.FindChild("BtnBuy").gameObject;
+		GameObject goProduct08Btn = goParrentProductObjs[7].transform.FindChild("BtnBuy").gameObject;
+		GameObject goProduct09Btn = goParrentProductObjs[8].transform.FindChild("BtnBuy").gameObject;
+		GameObject goProduct10Btn = goParrentProductObjs[9].transform.FindChild("BtnBuy").gameObject;
 
-		GameObject[] goPrdoctBtns = {goPrdoct01Btn,goPrdoct02Btn,goPrdoct03Btn,goPrdoct04Btn,goPrdoct05Btn,goPrdoct06Btn,goPrdoct07Btn,goPrdoct08Btn,goPrdoct09Btn,goPrdoct10Btn};
+		GameObject[] goProductBtns = {goProduct01Btn,goProduct02Btn,goProduct03Btn,goProduct04Btn,goProduct05Btn,goProduct06Btn,goProduct07Btn,goProduct08Btn,goProduct09Btn,goProduct10Btn};
 		// Tutorial stage 1: only the first product can be bought.
 		if (gsMng.getPPTutorial() == 1) {	//呪いの人形買え
 			for (int i = 0; i < 10; i++) {
 				if (i == 0) {
-					goPrdoctBtns[i].GetComponent<BoxCollider> ().enabled = true;
+					goProductBtns[i].GetComponent<BoxCollider> ().enabled = true;
 				} else {
-					goPrdoctBtns[i].GetComponent<BoxCollider> ().enabled = false;
+					goProductBtns[i].GetComponent<BoxCollider> ().enabled = false;
 				}
 			}
 		} else if (gsMng.getPPTutorial() == 5) {	//和人形買え
 			for (int i = 0; i < 10; i++) {
 				if (i == 1) {
-					goPrdoctBtns[i].GetComponent<BoxCollider> ().enabled = true;
+					goProductBtns[i].GetComponent<BoxCollider> ().enabled = true;
 				} else {
-					goPrdoctBtns[i].GetComponent<BoxCollider> ().enabled = false;
+					goProductBtns[i].GetComponent<BoxCollider> ().enabled = false;
 				}
 			}
 		} else if (gsMng.getPPTutorial() == 0||
@@ -165,11 +165,11 @@ public class GamePlayMng : MonoBehaviour {
 			gsMng.getPPTutorial() == 6||
 			gsMng.getPPTutorial() == 7) {	//すべて買えない
 			for (int i = 0; i < 10; i++) {
-					goPrdoctBtns[i].GetComponent<BoxCollider> ().enabled = false;
+					goProductBtns[i].GetComponent<BoxCollider> ().enabled = false;
 			}
 		} else if (gsMng.getPPTutorial() >= 8) {	//全開放
 			for (int i = 0; i < 10; i++) {
-				goPrdoctBtns[i].GetComponent<BoxCollider> ().enabled = true;
+				goProductBtns[i].GetComponent<BoxCollider> ().enabled = true;
 				PlayerPrefs.SetInt("FirstEnemy",1);
 			}
 
@@ -453,7 +453,7 @@ public class GamePlayMng : MonoBehaviour {
 		}
 
 		//モンスター生成
-		Invoke("generateMonstar", GameSettingMng.fGenetateMonstarInterval);
+		Invoke("generateMonstar", GameSettingMng.fGenerateMonstarInterval);
 
 		//商品生成
 		this.generateProduct();	
@@ -600,9 +600,9 @@ MyMethod.setParrent(ref goTutoArrow, ref goMainArea, "Under");
 			break;
 		case 6:	//サブエリア
 			goTutoArrow = MyMethod.setInstantiate("TutorialArrow06");
-			GameObject goSubAre = this.gameObject.transform.FindChild("ScrollArea/ScrollView/DruggableGame/DruggableObj/SubArea/sub02").gameObject;
-			MyMethod.setParrent(ref goTutoArrow, ref goSubAre, "Under");
-			goSubAre = null;
+			GameObject goSubArea = this.gameObject.transform.FindChild("ScrollArea/ScrollView/DruggableGame/DruggableObj/SubArea/sub02").gameObject;
+			MyMethod.setParrent(ref goTutoArrow, ref goSubArea, "Under");
+			goSubArea = null;
 
 			break;
 		case 7:	//たこやき
@@ -614,9 +614,9 @@ MyMethod.setParrent(ref goTutoArrow, ref goMainArea, "Under");
 			break;
 		case 21:	//扉
 			goTutoArrow = MyMethod.setInstantiate("TutorialArrow02_1");
-			GameObject goExitEri = this.gameObject.transform.FindChild("ScrollArea/ScrollView/DruggableGame/DruggableObj/SubArea/sub01").gameObject;
-			MyMethod.setParrent(ref goTutoArrow, ref goExitEri, "Under");
-			goExitEri = null;
+			GameObject goExitArea = this.gameObject.transform.FindChild("ScrollArea/ScrollView/DruggableGame/DruggableObj/SubArea/sub01").gameObject;
+			MyMethod.setParrent(ref goTutoArrow, ref goExitArea, "Under");
+			goExitArea = null;
 
 			break;
 		case 22:	//扉
@@ -687,7 +687,7 @@ MyMethod.setParrent(ref goTutoArrow, ref goMainArea, "Under");
 		twsNowMobAddLabel.enabled = true;
 
 		//新規開始の場合
-		if(fBonusStartTime == fBonusInitTime){
+		if(fBonusRemainTime == fBonusInitTime){
 			//次回タイムを現在Time保存
 			nextBonusTimeSet();
 		}
@@ -710,7 +710,7 @@ MyMethod.setParrent(ref goTutoArrow, ref goMainArea, "Under");
 			GameSettingMng.dAddBonus = 1.5f;
 
 			//時間が終わる場合
-			if(fBonusStartTime <= 0f){
+			if(fBonusRemainTime <= 0f){
 				//ボーナス終了
 				GameSettingMng.bBonusFlg = false;
 
@@ -718,7 +718,7 @@ MyMethod.setParrent(ref goTutoArrow, ref goMainArea, "Under");
 				GameSettingMng.dAddBonus = 1f;
 
 				//リセット
-				fBonusStartTime = fBonusInitTime;
+				fBonusRemainTime = fBonusInitTime;
 
 				//減少数表示を元に戻す
 				goNowMobAddLabel.GetComponent<Label>().dispAddSecoundMob();
@@ -748,11 +748,10 @@ MyMethod.setParrent(ref goTutoArrow, ref goMainArea, "Under");
 	//ボーナスタイム残時間
 	public void remainBonusTime(){
 		if(GameSettingMng.bBonusFlg){
-			fBonusStartTime -= Time.deltaTime;
-			// iBonusRemainSeconds receives whole minutes and iBonusRemainMinutes receives the
-			// leftover seconds. Example: 125.4 s gives 2 and 5.
-			GameSettingMng.iBonusRemainSeconds = (int)(fBonusStartTime / 60);
-			GameSettingMng.iBonusRemainMinutes = (int)fBonusStartTime - GameSettingMng.iBonusRemainSeconds * 60;
+			fBonusRemainTime -= Time.deltaTime;
+			// Whole minutes and the leftover seconds. Example: 125.4 s gives 2 and 5.
+			GameSettingMng.iBonusRemainMinutes = (int)(fBonusRemainTime / 60);
+			GameSettingMng.iBonusRemainSeconds = (int)fBonusRemainTime - GameSettingMng.iBonusRemainMinutes * 60;
 		}
 	}
 
@@ -760,8 +759,8 @@ MyMethod.setParrent(ref goTutoArrow, ref goMainArea, "Under");
 	public void GPMNGPause(){
 		
 		//ボーナスタイムの残り保存
-		if(fBonusStartTime != fBonusInitTime && fBonusStartTime != 0){
-			PlayerPrefs.SetFloat("BonusRemainTime", fBonusStartTime);
+		if(fBonusRemainTime != fBonusInitTime && fBonusRemainTime != 0){
+			PlayerPrefs.SetFloat("BonusRemainTime", fBonusRemainTime);
 		}
 
 	}
@@ -772,7 +771,7 @@ MyMethod.setParrent(ref goTutoArrow, ref goMainArea, "Under");
 		//前回のゲームで途中だった場合
 		if(PlayerPrefs.GetFloat("BonusRemainTime") > 0){	//0じゃないならボーナス
 			GameSettingMng.bBonusFlg = true;
-			fBonusStartTime = PlayerPrefs.GetFloat("BonusRemainTime");
+			fBonusRemainTime = PlayerPrefs.GetFloat("BonusRemainTime");
 
 			//直前にボーナスじゃない前提の回収漏れフラグのクリア
 			this.gameObject.GetComponent<GameDataMng>().setPreBonusFlg(false);
@@ -781,7 +780,7 @@ MyMethod.setParrent(ref goTutoArrow, ref goMainArea, "Under");
 
 			SoundManager.Instance.PlayBGM(SoundManager.GameBGM.BEH);
 		}else if(PlayerPrefs.GetInt("PreBonusFlg") == 1){	//回収漏れフラグとり
-			fBonusStartTime = fBonusInitTime;
+			fBonusRemainTime = fBonusInitTime;
 
 			//回収事前フラグのクリア
 			this.gameObject.GetComponent<GameDataMng>().setPreBonusFlg(false);
@@ -793,7 +792,7 @@ MyMethod.setParrent(ref goTutoArrow, ref goMainArea, "Under");
 
 		}else{	//PlayerPrefsが0なら普通
 			GameSettingMng.bBonusFlg = false;
-			fBonusStartTime = fBonusInitTime;
+			fBonusRemainTime = fBonusInitTime;
 
 			//回収事前フラグのクリア
 			this.gameObject.GetComponent<GameDataMng>().setPreBonusFlg(false);
@@ -890,14 +889,14 @@ MyMethod.setParrent(ref goTutoArrow, ref goMainArea, "Under");
 	* ================================================= */	
 	public void setStory(string StoryName)
 	{
-		StartCoroutine(wantoForSetStory(StoryName));
+		StartCoroutine(waitForSetStory(StoryName));
 
 	}
 
 	/* =================================================
 	* FadeInを1.5秒後ポップアップ
 	* ================================================= */	
-	IEnumerator wantoForSetStory(string StoryName) {
+	IEnumerator waitForSetStory(string StoryName) {
         yield return new WaitForSeconds(1.5f);
 
 		GameObject goTmp;
@@ -995,13 +994,13 @@ MyMethod.setParrent(ref goTutoArrow, ref goMainArea, "Under");
 		// Only from stage 8 does spawning repeat, each time after a new random interval between
 		// the min and max.
 		if(gsMng.getPPTutorial() >= 8){	
-		GameSettingMng.fGenetateMonstarInterval = UnityEngine.Random.Range(GameSettingMng.fGenetateMonstarIntervalMin, GameSettingMng.fGenetateMonstarIntervalMax);
+		GameSettingMng.fGenerateMonstarInterval = UnityEngine.Random.Range(GameSettingMng.fGenerateMonstarIntervalMin, GameSettingMng.fGenerateMonstarIntervalMax);
 
 			// Acts on the prefab goMonstar, not on the spawned copy.
 			this.goMonstar.transform.FindChild("Alice").gameObject.GetComponent<BoxCollider> ().enabled = true;
 
 			//指定秒数毎に出現
-			Invoke("generateMonstar", GameSettingMng.fGenetateMonstarInterval);
+			Invoke("generateMonstar", GameSettingMng.fGenerateMonstarInterval);
 		}
 	}
 
@@ -1127,7 +1126,7 @@ MyMethod.setParrent(ref goTutoArrow, ref goMainArea, "Under");
 	/* =================================================
 	* 商品生成 共通処理
 	* ================================================= */	
-	void generateProductFor(int maxProductNo,int haveProductNo,GameObject renerateObj,GameObject parrentObj){
+	void generateProductFor(int maxProductNo,int haveProductNo,GameObject generateObj,GameObject parrentObj){
 		// No products owned: nothing is placed.
 		if(haveProductNo == 0){
 			return;
@@ -1138,19 +1137,19 @@ MyMethod.setParrent(ref goTutoArrow, ref goMainArea, "Under");
 		// products stack at the parent origin.
 		if(maxProductNo >= haveProductNo){
 			for(int i =1; i <= haveProductNo; i++){
-				goProduct = renerateObj;
+				goProduct = generateObj;
 				goParrentProductObj = parrentObj;
 				GameObject goProductTmp = MyMethod.setInstantiate(ref goProduct);
 
-				if(renerateObj == goLvProducts[0] ){	//呪いの人形
+				if(generateObj == goLvProducts[0] ){	//呪いの人形
 					this.pro1posChange(i,goProductTmp);
-				}else if(renerateObj == goLvProducts[1] ){	//和人形
+				}else if(generateObj == goLvProducts[1] ){	//和人形
 					this.pro2posChange(i,goProductTmp);
-				}else if(renerateObj == goLvProducts[5] ){	//五寸釘
+				}else if(generateObj == goLvProducts[5] ){	//五寸釘
 					this.pro6posChange(i,goProductTmp);
-				}else if(renerateObj == goLvProducts[6] ){	//蝋燭
+				}else if(generateObj == goLvProducts[6] ){	//蝋燭
 					this.pro7posChange(i,goProductTmp);
-				}else if(renerateObj == goLvProducts[8] ){	//とそ
+				}else if(generateObj == goLvProducts[8] ){	//とそ
 					this.pro9posChange(i,goProductTmp);
 				}else{
 					MyMethod.setParrent(ref goProductTmp, ref goParrentProductObj, Vector3.one, Vector3.zero, "Under");
@@ -1158,19 +1157,19 @@ MyMethod.setParrent(ref goTutoArrow, ref goMainArea, "Under");
 			}
 		}else{
 			for(int i =1; i <= maxProductNo; i++){
-				goProduct = renerateObj;
+				goProduct = generateObj;
 				goParrentProductObj = parrentObj;
 				GameObject goProductTmp = MyMethod.setInstantiate(ref goProduct);
 
-				if(renerateObj == goLvProducts[0] ){	//呪いの人形
+				if(generateObj == goLvProducts[0] ){	//呪いの人形
 					this.pro1posChange(i,goProductTmp);
-				}else if(renerateObj == goLvProducts[1] ){	//和人形
+				}else if(generateObj == goLvProducts[1] ){	//和人形
 					this.pro2posChange(i,goProductTmp);
-				}else if(renerateObj == goLvProducts[5] ){	//五寸釘
+				}else if(generateObj == goLvProducts[5] ){	//五寸釘
 					this.pro6posChange(i,goProductTmp);
-				}else if(renerateObj == goLvProducts[6] ){	//蝋燭
+				}else if(generateObj == goLvProducts[6] ){	//蝋燭
 					this.pro7posChange(i,goProductTmp);
-				}else if(renerateObj == goLvProducts[8] ){	//とそ
+				}else if(generateObj == goLvProducts[8] ){	//とそ
 					this.pro9posChange(i,goProductTmp);
 				}else{
 					MyMethod.setParrent(ref goProductTmp, ref goParrentProductObj, Vector3.one, Vector3.zero, "Under");

@@ -72,10 +72,10 @@ public static class GameSettingMng
 	public static float fReducePerLv10 = 0.10f;
 	public static float fReducePerLv11 = 0.11f;
 
-	public static float fGenetateMonstarInterval = 30f;		//最初の出現まで(秒)
-	public static float fGenetateMonstarIntervalMin = 60f;	//次の出現まで 最短(秒)
-	public static float fGenetateMonstarIntervalMax = 180f;	//次の出現まで 最長(秒)
-	public static float fAttackMonstarIntarval = 5f;		//攻撃間隔(攻撃1回は約3秒)
+	public static float fGenerateMonstarInterval = 30f;		//最初の出現まで(秒)
+	public static float fGenerateMonstarIntervalMin = 60f;	//次の出現まで 最短(秒)
+	public static float fGenerateMonstarIntervalMax = 180f;	//次の出現まで 最長(秒)
+	public static float fAttackMonstarInterval = 5f;		//攻撃間隔(攻撃1回は約3秒)
 	public static float fActiveMonstarTime = 30f;			//居座る時間(秒)
 
 	//========================

@@ -84,7 +84,7 @@ public class Monster : MonoBehaviour
 
 		monsterMove ();
 		// With an argument this only schedules, so the first attack comes one
-		// fAttackMonstarIntarval after spawn.
+		// fAttackMonstarInterval after spawn.
 		attackMob (true);
 
 		twpDamageLabel = goDamageLabel.GetComponent<TweenPosition> ();
@@ -228,7 +228,7 @@ public class Monster : MonoBehaviour
 		// rescheduled, and attacks stop for this monster's lifetime.
 		if (!GameStatusMng.bShopActiveFlg || !GameStatusMng.bStatusActiveFlg) {
 
-			Invoke ("attackMob", GameSettingMng.fAttackMonstarIntarval);
+			Invoke ("attackMob", GameSettingMng.fAttackMonstarInterval);
 		}
 	}
 
@@ -236,7 +236,7 @@ public class Monster : MonoBehaviour
 	{
 		if (!GameStatusMng.bShopActiveFlg || !GameStatusMng.bStatusActiveFlg) {
 			StartCoroutine ("waitForAttackMob");
-			Invoke ("attackMob", GameSettingMng.fAttackMonstarIntarval);
+			Invoke ("attackMob", GameSettingMng.fAttackMonstarInterval);
 		}
 	}
 

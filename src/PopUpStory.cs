@@ -24,7 +24,7 @@ public class PopUpStory : MonoBehaviour
 	protected GameObject goRightChar;
 	protected GameObject goRightCharFace;
 	protected GameObject goRightCharFaceBase;
-	protected UISprite uisRighCharFaceBase;
+	protected UISprite uisRightCharFaceBase;
 	protected UISprite uisRightCharFace;
 	protected UISprite uisRightChar;
 	protected TweenPosition twpRightChar;
@@ -138,7 +138,7 @@ public class PopUpStory : MonoBehaviour
 
 		uisRightChar = goRightChar.GetComponent<UISprite> ();
 		goRightCharFaceBase = goRightChar.transform.FindChild ("Base").gameObject;
-		uisRighCharFaceBase = goRightCharFaceBase.GetComponent<UISprite> ();
+		uisRightCharFaceBase = goRightCharFaceBase.GetComponent<UISprite> ();
 
 		twpRightChar = goRightChar.GetComponent<TweenPosition> ();
 	}
@@ -167,11 +167,11 @@ public class PopUpStory : MonoBehaviour
 
 	/// <summary>
 	/// The face child is shown only for a sprite other than the default one. The default hides it,
-	/// so the result of NoemalFaceFlg is overwritten by the final branch.
+	/// so the result of NormalFaceFlg is overwritten by the final branch.
 	/// </summary>
-	protected void changeRightChar( bool activeFlg , bool NoemalFaceFlg=true , string faceSpriteName="Chara_noroko_me" )
+	protected void changeRightChar( bool activeFlg , bool NormalFaceFlg=true , string faceSpriteName="Chara_noroko_me" )
 	{
-		if (NoemalFaceFlg) {
+		if (NormalFaceFlg) {
 			goRightCharFace.SetActive(true);
 		} else {
 			goRightCharFace.SetActive(false);
@@ -183,13 +183,13 @@ public class PopUpStory : MonoBehaviour
 		{
 			uisRightChar.color       = new Color32( 255 , 255 , 255 , 255 );
 			uisRightCharFace.color   = new Color32( 255 , 255 , 255 , 255 );
-			uisRighCharFaceBase.color = new Color32( 255 , 255 , 255 , 255 );
+			uisRightCharFaceBase.color = new Color32( 255 , 255 , 255 , 255 );
 		}
 		else
 		{
 			uisRightChar.color       = new Color32( 200 , 200 , 200 , 255 );
 			uisRightCharFace.color   = new Color32( 200 , 200 , 200 , 255 );
-			uisRighCharFaceBase.color = new Color32( 200 , 200 , 200 , 255 );
+			uisRightCharFaceBase.color = new Color32( 200 , 200 , 200 , 255 );
 		}
 			
 		if( faceSpriteName == "Chara_noroko_me" )
@@ -207,9 +207,9 @@ public class PopUpStory : MonoBehaviour
 	/// Same rules as changeRightChar, but here the face is decided before the tint is applied. The
 	/// tint does not touch the face's active state, so the order does not matter.
 	/// </summary>
-	protected void changeLeftChar( bool activeFlg  , bool NoemalFaceFlg , string faceSpriteName="Chara_urara_me" )
+	protected void changeLeftChar( bool activeFlg  , bool NormalFaceFlg , string faceSpriteName="Chara_urara_me" )
 	{
-		if (NoemalFaceFlg) {
+		if (NormalFaceFlg) {
 			goLeftCharFace.SetActive(true);
 		} else {
 			goLeftCharFace.SetActive(false);
